@@ -1,0 +1,49 @@
+// Small working replacement of LeanTween: value() only. A behaviour of its own moves each tween on
+// the stand-in's frames by game time, so a stopped Time.timeScale stops it.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class LeanTween
+{
+    static LeanTweenRunner runner;
+
+    /// <summary>Calls back on each frame with the value moved linearly from from to to over time
+    /// seconds, ending exactly on to.</summary>
+    public static void value(GameObject gameObject, Action<float> callOnUpdate, float from, float to, float time)
+    {
+        if (runner == null || GameObject.Find(runner.gameObject.name) != runner.gameObject)
+        {
+            runner = new GameObject("~LeanTween").AddComponent<LeanTweenRunner>();
+        }
+        runner.tweens.Add(new LeanTweenRunner.Tween { call = callOnUpdate, from = from, to = to, time = time });
+    }
+}
+
+class LeanTweenRunner : MonoBehaviour
+{
+    internal class Tween
+    {
+        public Action<float> call;
+        public float from, to, time, passed;
+    }
+
+    internal readonly List<Tween> tweens = new List<Tween>();
+
+    void Update()
+    {
+        foreach (var t in tweens.ToArray())
+        {
+            t.passed += Time.smoothDeltaTime;
+            if (t.passed >= t.time)
+            {
+                tweens.Remove(t);
+                t.call(t.to);
+            }
+            else
+            {
+                t.call(t.from + (t.to - t.from) * t.passed / t.time);
+            }
+        }
+    }
+}
