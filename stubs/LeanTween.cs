@@ -12,7 +12,7 @@ public static class LeanTween
     /// seconds, ending exactly on to.</summary>
     public static void value(GameObject gameObject, Action<float> callOnUpdate, float from, float to, float time)
     {
-        if (runner == null || GameObject.Find(runner.gameObject.name) != runner.gameObject)
+        if (runner == null || !EngineLoop.objects.Contains(runner.gameObject))
         {
             runner = new GameObject("~LeanTween").AddComponent<LeanTweenRunner>();
         }
