@@ -246,8 +246,8 @@ public class Boss2Control : MonoBehaviour
         }
     }
     /// <summary>
-    /// The hit that brings health to zero plays the death clip; the result screen only shows on a
-    /// later hit, once health is already zero.
+    /// The hit that brings health to zero plays the death clip and shows the result screen; later
+    /// hits do nothing.
     /// </summary>
     public void hit()
     {
@@ -260,11 +260,8 @@ public class Boss2Control : MonoBehaviour
                 _isdie = true;
                 _ani.Play("die", 0, 0);
                 AudioControl.Instance.OppenSound("hulkfin");
+                Win();
             }
-        }
-        else
-        {
-            Win();
         }
     }
     void Win()

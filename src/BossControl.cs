@@ -260,14 +260,10 @@ public class BossControl : MonoBehaviour
             if (_hp == 0)
             {
                 _isdie = true;
-                // The hit clip is played on death; there is no OutHit here, so _isdie stays set
-                // and only later hits reach Win.
+                // The hit clip is played on death; there is no OutHit here, so _isdie stays set.
                 _ani.Play("hit", 0, 0);
+                Win();
             }
-        }
-        else
-        {
-            Win();
         }
     }
     void Win()

@@ -12,7 +12,8 @@ public class ManaUIControl : MonoBehaviour
     {
         Mau.fillAmount = x;
         // Mana refills from 0 to 1 over 40 seconds, no matter the value just set, and the fill is
-        // pushed to the player.
+        // pushed to the player; a refill still running is cancelled first.
+        LeanTween.cancel(this.gameObject);
         LeanTween.value(this.gameObject, ChangMana, 0, 1, 40);
     }
     void ChangMana(float a)

@@ -1,5 +1,5 @@
-// Small working replacement of LeanTween: value() only. A behaviour of its own moves each tween on
-// the stand-in's frames by game time, so a stopped Time.timeScale stops it.
+// Small working replacement of LeanTween: value() and cancel() only. A behaviour of its own moves
+// each tween on the stand-in's frames by game time, so a stopped Time.timeScale stops it.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -16,7 +16,13 @@ public static class LeanTween
         {
             runner = new GameObject("~LeanTween").AddComponent<LeanTweenRunner>();
         }
-        runner.tweens.Add(new LeanTweenRunner.Tween { call = callOnUpdate, from = from, to = to, time = time });
+        runner.tweens.Add(new LeanTweenRunner.Tween { owner = gameObject, call = callOnUpdate, from = from, to = to, time = time });
+    }
+
+    /// <summary>Stops every tween started on the object, leaving the values where they are.</summary>
+    public static void cancel(GameObject gameObject)
+    {
+        runner?.tweens.RemoveAll(t => t.owner == gameObject);
     }
 }
 
@@ -24,6 +30,7 @@ class LeanTweenRunner : MonoBehaviour
 {
     internal class Tween
     {
+        public GameObject owner;
         public Action<float> call;
         public float from, to, time, passed;
     }

@@ -29,7 +29,7 @@ public class BossTests : SceneTest
     }
 
     [Fact]
-    public void Boss_hits_lower_its_bar_the_emptying_hit_plays_its_death_and_a_later_hit_wins()
+    public void Boss_hits_lower_its_bar_the_emptying_hit_plays_its_death_and_wins_once()
     {
         Meet(boss, 6);
         Run(0.1f);
@@ -41,15 +41,16 @@ public class BossTests : SceneTest
         }
         Assert.Equal("hit", boss._ani.CurrentClip);
         Assert.Equal(0, boss._mau.Mau.fillAmount);
-        var at = boss.transform.position;
-        Run(1);
-        Assert.Equal(at, boss.transform.position);
-        Assert.False(level.over.gameObject.activeSelf);
-
-        boss.hit();
         Assert.True(level.over.gameObject.activeSelf);
         Assert.True(level.over.Panel[0].activeSelf);
         Assert.False(level.over.Panel[1].activeSelf);
+        var at = boss.transform.position;
+        Run(1);
+        Assert.Equal(at, boss.transform.position);
+
+        level.over.gameObject.SetActive(false);
+        boss.hit();
+        Assert.False(level.over.gameObject.activeSelf);
     }
 
     /// <summary>Plays an attack clip from a standing start and runs it for the given seconds.</summary>
@@ -115,7 +116,7 @@ public class BossTests : SceneTest
     }
 
     [Fact]
-    public void Boss2_chases_strikes_with_attack1_dies_and_a_later_hit_wins()
+    public void Boss2_chases_strikes_with_attack1_dies_and_wins_once()
     {
         var boss2 = Boss2();
         Meet(boss2, 4);
@@ -132,9 +133,10 @@ public class BossTests : SceneTest
         Assert.Equal("die", boss2._ani.CurrentClip);
         Assert.True(Heard("hulkfin"));
         Assert.Equal(0, boss2._mau.Mau.fillAmount);
-        Assert.False(level.over.gameObject.activeSelf);
-        boss2.hit();
         Assert.True(level.over.Panel[0].activeSelf);
+        level.over.gameObject.SetActive(false);
+        boss2.hit();
+        Assert.False(level.over.gameObject.activeSelf);
     }
 
     [Fact]
