@@ -14,9 +14,9 @@ public class ManaUIControl : MonoBehaviour
         // Mana refills from 0 to 1 over 40 seconds, no matter the value just set, and the fill is
         // pushed to the player; a refill still running is cancelled first.
         LeanTween.cancel(this.gameObject);
-        LeanTween.value(this.gameObject, ChangMana, 0, 1, 40);
+        LeanTween.value(this.gameObject, ChangeMana, 0, 1, 40);
     }
-    void ChangMana(float a)
+    void ChangeMana(float a)
     {
         PlayerControl.Instance.manal = a;
         Mau.fillAmount = a;
